@@ -1,0 +1,123 @@
+using ESRI.ArcGIS.SystemUI;
+using ESRI.ArcGIS.Catalog;
+using ESRI.ArcGIS.CatalogUI;
+using System.Windows.Forms;
+
+namespace ESRI.ArcGIS.JTXUI
+{
+	public class GxConnectJTXServerMenuItem : ESRI.ArcGIS.SystemUI.ICommand
+	{
+        private IGxCatalog m_pGxCatalog = null;
+
+		public GxConnectJTXServerMenuItem()
+		{
+		}
+
+		#region ICommand Members
+
+		public void OnClick()
+		{
+			IGxObject pGxOb =  m_pGxCatalog.SelectedObject;
+			GxJTXServer pGxWSvr = (GxJTXServer)pGxOb;
+
+
+            if (pGxWSvr.Children == null || pGxWSvr.HasChildren == false)
+            {
+                pGxWSvr.Invoke(0);
+            }
+		}
+
+		public string Message
+		{
+			get
+			{
+				return Properties.Resources.ServerContextMenuConnect;
+			}
+		}
+
+		public int Bitmap
+		{
+			get
+			{
+				return 0;
+			}
+		}
+
+		public void OnCreate(object hook)
+		{
+			if (hook is IGxApplication)
+			{
+				IGxApplication app = (IGxApplication)hook;
+				m_pGxCatalog = app.Catalog;
+			}
+
+		}
+
+		public string Caption
+		{
+			get
+			{
+				return Properties.Resources.ServerContextMenuConnect;
+			}
+		}
+
+		public string Tooltip
+		{
+			get
+			{
+				return Properties.Resources.ServerContextMenuConnect;
+			}
+		}
+
+		public int HelpContextID
+		{
+			get
+			{
+				return 0;
+			}
+		}
+
+		public string Name
+		{
+			get
+			{
+				return "ESRI.ArcGIS.JTXUI.GxConnectJTXServerMenuItem";
+			}
+		}
+
+		public bool Checked
+		{
+			get
+			{
+				return false;
+			}
+		}
+
+		public bool Enabled
+		{
+			get
+			{
+				IGxObject pGxOb =  m_pGxCatalog.SelectedObject;
+				GxJTXServer pGxWSvr = (GxJTXServer)pGxOb;
+				return !pGxWSvr.HasChildren;
+			}
+		}
+
+		public string HelpFile
+		{
+			get
+			{
+				return null;
+			}
+		}
+
+		public string Category
+		{
+			get
+			{
+				return "Command";
+			}
+		}
+		#endregion
+	}
+}
