@@ -174,7 +174,7 @@ namespace ESRI.ArcGIS.JTXUI
 		#region IGxObjectWizard Members
 		public void Invoke(int hParentWnd)
 		{
-			IApplication app /*Requires Reference: ESRI.ArcGIS.Framework*/ = Activator.CreateInstance(Type.GetTypeFromCLSID(typeof(ESRI.ArcGIS.Framework.AppRefClass).GUID)) as IApplication;
+			IApplication app /*Requires Reference: ESRI.ArcGIS.Framework*/ = new ESRI.ArcGIS.Framework.AppRefClass();
 			IExtensionConfig jtxExtension = null;
 			if (app != null)
 				jtxExtension = app.FindExtensionByName(Properties.Resources.ExtensionName) as IExtensionConfig;

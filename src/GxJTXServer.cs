@@ -165,9 +165,7 @@ namespace ESRI.ArcGIS.JTXUI
 		#region IGxObjectWizard Members
 		public void Invoke(int hParentWnd)
 		{
-			ESRI.ArcGIS.Framework.IApplication m_application = Activator.CreateInstance(
-				Type.GetTypeFromCLSID(typeof(ESRI.ArcGIS.Framework.AppRefClass).GUID)) as 
-				ESRI.ArcGIS.Framework.IApplication;
+			ESRI.ArcGIS.Framework.IApplication m_application = new ESRI.ArcGIS.Framework.AppRefClass();
 			IExtensionConfig ext = null;
 			if (m_application != null)
 				ext = m_application.FindExtensionByName(ESRI.ArcGIS.JTXUI.Properties.Resources.ExtensionName) as IExtensionConfig;

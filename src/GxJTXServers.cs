@@ -10,7 +10,7 @@ using ESRI.ArcGIS.esriSystem;
 namespace ESRI.ArcGIS.JTXUI
 {
 	[Guid("e99eb37b-1e3e-454b-adc9-a59339051625")]
-	public class GxJTXServers
+	public class GxJTXServers : IGxObject, IGxObjectUI, IGxObjectContainer
 	{
 		private IGxObjectArray m_pGxArray = new GxObjectArray(); 
 		System.Drawing.Bitmap m_pSmallBitmap;
@@ -29,6 +29,155 @@ namespace ESRI.ArcGIS.JTXUI
 			if (m_pLargeBitmap != null)
 				m_lLargeBitmap = m_pLargeBitmap.GetHbitmap();
 		}
+
+		#region IGxObject Members
+		public void Attach(IGxObject Parent, IGxCatalog pCatalog)
+		{
+			m_pParent = Parent;
+			m_pCatalog = pCatalog;
+			Refresh();
+		}
+
+		public void Detach()
+		{
+		}
+
+		public IName InternalObjectName
+		{
+			get { return null; }
+		}
+
+		public bool IsValid
+		{
+			get { return true; }
+		}
+
+		public string FullName
+		{
+			get { return Resources.FolderName; }
+		}
+
+		public string BaseName
+		{
+			get { return Resources.FolderName; }
+		}
+
+		public string Name
+		{
+			get { return Resources.FolderName; }
+		}
+
+		public UID ClassID
+		{
+			get
+			{
+				UID uid = new UIDClass();
+				uid.Value = (object)this.GetType().GUID;
+				return uid;
+			}
+		}
+
+		// lists "Add WMX Server", then a server connection for each .jts file
+		public void Refresh()
+		{
+			m_pGxArray = new GxObjectArray();
+			AttachChild(new GxAddJTXServer());
+			string strClientServerFolder = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + "\\ESRI\\Desktop10.1\\ArcCatalog";
+			foreach (System.IO.FileInfo file in new System.IO.DirectoryInfo(strClientServerFolder).GetFiles("*.jts"))
+			{
+				GxJTXServer pGxJTXServer = new GxJTXServer();
+				pGxJTXServer.SetName(file.Name.Substring(0, file.Name.Length - file.Extension.Length));
+				pGxJTXServer.SetServerName(System.IO.File.ReadAllText(file.FullName));
+				AttachChild(pGxJTXServer);
+			}
+			m_pCatalog.ObjectRefreshed(this);
+		}
+
+		private void AttachChild(IGxObject child)
+		{
+			child.Attach(this, m_pCatalog);
+			m_pGxArray.Insert(-1, child);
+		}
+
+		public IGxObject Parent
+		{
+			get { return m_pParent; }
+		}
+		#endregion
+
+		#region IGxObjectUI Members
+		public string Category
+		{
+			get { return Resources.FolderCategoryName; }
+		}
+
+		public UID NewMenu
+		{
+			get { return null; }
+		}
+
+		public int SmallImage
+		{
+			get { return m_lSmallBitmap.ToInt32(); }
+		}
+
+		public int LargeSelectedImage
+		{
+			get { return m_lLargeBitmap.ToInt32(); }
+		}
+
+		public int SmallSelectedImage
+		{
+			get { return m_lSmallBitmap.ToInt32(); }
+		}
+
+		public UID ContextMenu
+		{
+			get { return null; }
+		}
+
+		public int LargeImage
+		{
+			get { return m_lLargeBitmap.ToInt32(); }
+		}
+		#endregion
+
+		#region IGxObjectContainer Members
+		public IEnumGxObject Children
+		{
+			get { return (IEnumGxObject)m_pGxArray; }
+		}
+
+		public bool HasChildren
+		{
+			get { return m_pGxArray.Count > 0; }
+		}
+
+		public IGxObject AddChild(IGxObject child)
+		{
+			AttachChild(child);
+			m_pCatalog.ObjectRefreshed(this);
+			return child;
+		}
+
+		public void DeleteChild(IGxObject child)
+		{
+			for (int i = 0; i < m_pGxArray.Count; i++)
+			{
+				if (m_pGxArray.Item(i) == child)
+				{
+					m_pGxArray.Remove(i);
+					break;
+				}
+			}
+			m_pCatalog.ObjectRefreshed(this);
+		}
+
+		public bool AreChildrenViewable
+		{
+			get { return true; }
+		}
+		#endregion
 	}
 
 	public class GxAddJTXServerObject : IGxObject, IGxObjectUI, IGxObjectWizard, IGxObjectSortAlwaysOnTop
@@ -188,7 +337,7 @@ namespace ESRI.ArcGIS.JTXUI
 					pGxChild.Attach(pGxSD, m_pCatalog);
 					pSAdmin.StartConfiguration(pOutSOConfig.Name, pOutSOConfig.TypeName);
 					pGxSD.Refresh();
-					ESRI.ArcGIS.Server.esriStartedState pSVStatus = pSAdmin.GetConfigurationStatus(pOutSOConfig.Name, Resources.SOType.ToUpper());
+					ESRI.ArcGIS.Server.esriStartedState pSVStatus = pSAdmin.GetConfigurationStatus(pOutSOConfig.Name, Resources.SOType.ToUpper()).Status;
 				}
 				catch(Exception ex)
 				{
