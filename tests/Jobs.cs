@@ -111,9 +111,9 @@ namespace JTXUI.Tests
 				timer.Tick += (s, e) =>
 				{
 					Form top = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal && f.Visible);
-					FieldInfo text = top == null ? null : top.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
 					if (top == null)
 						return;
+					FieldInfo text = top.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
 					if (text != null || next == answers.Length)
 					{
 						messages.Add(text == null ? "unanswered " + top.Name : (string)text.GetValue(top));
