@@ -34,6 +34,11 @@ namespace ESRI.ArcGIS.JTXUI
 			return result != null;
 		}
 
+		private void txtName_TextChanged(object sender, EventArgs e)
+		{
+			btnNext.Enabled = txtName.Text.Trim().Length > 0;
+		}
+
 		private void btnNext_Click(object sender, EventArgs e)
 		{
 			string message;
@@ -114,6 +119,7 @@ namespace ESRI.ArcGIS.JTXUI
 			this.txtName.Location = new System.Drawing.Point(170, 8);
 			this.txtName.Name = "txtName";
 			this.txtName.Size = new System.Drawing.Size(140, 20);
+			this.txtName.TextChanged += new System.EventHandler(this.txtName_TextChanged);
 			this.lblMinInstances.AutoSize = true;
 			this.lblMinInstances.Location = new System.Drawing.Point(8, 41);
 			this.lblMinInstances.Name = "lblMinInstances";
@@ -133,6 +139,7 @@ namespace ESRI.ArcGIS.JTXUI
 			this.ctrlProcess.Location = new System.Drawing.Point(8, 8);
 			this.ctrlProcess.Name = "ctrlProcess";
 			this.ctrlProcess.Visible = false;
+			this.btnNext.Enabled = false;
 			this.btnNext.Location = new System.Drawing.Point(172, 190);
 			this.btnNext.Name = "btnNext";
 			this.btnNext.Text = Resources.NextButton;

@@ -118,7 +118,8 @@ namespace ESRI.ArcGIS.JTXUI
 		#endregion
 		public void Refresh()
 		{
-			// nothing to refresh
+			// read the status and instance counts again
+			SetName(m_strName);
 		}
 
 		public IGxObject Parent
@@ -230,7 +231,8 @@ namespace ESRI.ArcGIS.JTXUI
 
 			frmServerObjectProperties f = new frmServerObjectProperties();
 			IServerObjectConfiguration pPropertySet;
-			f.EditProperties(pConfig, pObjectAdmin, out pPropertySet);
+			if (f.EditProperties(pConfig, pObjectAdmin, out pPropertySet))
+				pObjectAdmin.UpdateConfiguration(pPropertySet);
 		}
 		#endregion
 

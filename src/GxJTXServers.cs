@@ -83,7 +83,7 @@ namespace ESRI.ArcGIS.JTXUI
 			m_pGxArray = new GxObjectArray();
 			AttachChild(new GxAddJTXServer());
 			string strClientServerFolder = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + "\\ESRI\\Desktop10.1\\ArcCatalog";
-			foreach (System.IO.FileInfo file in new System.IO.DirectoryInfo(strClientServerFolder).GetFiles("*.jts"))
+			foreach (System.IO.FileInfo file in System.IO.Directory.CreateDirectory(strClientServerFolder).GetFiles("*.jts"))
 			{
 				GxJTXServer pGxJTXServer = new GxJTXServer();
 				pGxJTXServer.SetName(file.Name.Substring(0, file.Name.Length - file.Extension.Length));

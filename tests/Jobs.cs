@@ -234,6 +234,9 @@ namespace JTXUI.Tests
 			IServerObjectConfiguration config = m_server.GetConfiguration("Jobs", R("SOType"));
 			Assert.Equal(new object[] { 2, 5, esriServerIsolationLevel.esriServerIsolationLow, 6 * 3600, "01:30" },
 				new object[] { config.MinInstances, config.MaxInstances, config.IsolationLevel, config.RecycleInterval, config.RecycleStartTime });
+			ESRI.ArcGIS.JTXUI.GxJTXServerObject serverObject = (ESRI.ArcGIS.JTXUI.GxJTXServerObject)Node("localhost", "Jobs").Tag;
+			Assert.Empty(Dialogs(() => serverObject.EditServerObjectProperties(0), Answer("btnOK", "txtMinInstances", "3")));
+			Assert.Equal(3, m_server.GetConfiguration("Jobs", R("SOType")).MinInstances);
 		}
 
 		[Fact]
