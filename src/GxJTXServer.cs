@@ -100,7 +100,7 @@ namespace ESRI.ArcGIS.JTXUI
 			get
 			{
 				UID uid = new UIDClass();
-				uid.Value = (object)this.GetType().GUID;
+				uid.Value = this.GetType().GUID;
 				return uid;
 			}
 		}

@@ -193,14 +193,13 @@ namespace ESRI.ArcGIS.JTXUI
 		public void Invoke(int hParentWnd)
 		{
 			IServerObjectConfiguration pConfig;
-			GxJTXServerObject pJTXServerObject = (GxJTXServerObject)this;
-			GxJTXServer pJTXServer = (GxJTXServer)pJTXServerObject.Parent;
+			GxJTXServer pJTXServer = (GxJTXServer)Parent;
 			IServerObjectAdmin pObjectAdmin;
 
 			try
 			{				
 				pObjectAdmin = pJTXServer.pGISServerConnection.ServerObjectAdmin;
-				pConfig = pObjectAdmin.GetConfiguration(pJTXServerObject.BaseName,Properties.Resources.SOType);
+				pConfig = pObjectAdmin.GetConfiguration(BaseName,Properties.Resources.SOType);
 
 			}
 			catch (Exception)

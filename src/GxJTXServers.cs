@@ -72,7 +72,7 @@ namespace ESRI.ArcGIS.JTXUI
 			get
 			{
 				UID uid = new UIDClass();
-				uid.Value = (object)this.GetType().GUID;
+				uid.Value = this.GetType().GUID;
 				return uid;
 			}
 		}
@@ -244,7 +244,7 @@ namespace ESRI.ArcGIS.JTXUI
 			get
 			{
 				UID uid = new UIDClass();
-				uid.Value = (object)this.GetType().GUID;
+				uid.Value = this.GetType().GUID;
 				return uid;
 			}
 		}
