@@ -216,8 +216,7 @@ namespace ESRI.ArcGIS.JTXUI
 
 						bool allReadyExist = false;
 						//check whether there has already a connnection with this server
-						string fileSaveRoot = "";
-						fileSaveRoot = System.Environment.GetFolderPath(System.Environment.SpecialFolder.ApplicationData) + "\\ESRI\\Desktop10.1\\ArcCatalog";
+						string fileSaveRoot = System.Environment.GetFolderPath(System.Environment.SpecialFolder.ApplicationData) + "\\ESRI\\Desktop10.1\\ArcCatalog";
 						string strPath = "";
 						System.IO.DirectoryInfo TempFolder = new DirectoryInfo(fileSaveRoot);
 						FileInfo[] NameFile = TempFolder.GetFiles("*.jts");
@@ -236,8 +235,7 @@ namespace ESRI.ArcGIS.JTXUI
 						else
 						{
 							grandParent.AddChild(jtxServer);
-							string fileRoot = "";
-							fileRoot = System.Environment.GetFolderPath(System.Environment.SpecialFolder.ApplicationData) + "\\ESRI\\Desktop10.1\\ArcCatalog";
+							string fileRoot = System.Environment.GetFolderPath(System.Environment.SpecialFolder.ApplicationData) + "\\ESRI\\Desktop10.1\\ArcCatalog";
 							System.IO.FileStream afilestream = System.IO.File.Create(fileRoot + "\\" + name + ".jts");
 							System.IO.StreamWriter sw = new System.IO.StreamWriter(afilestream);
 							sw.Write(name);

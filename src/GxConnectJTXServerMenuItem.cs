@@ -17,8 +17,7 @@ namespace ESRI.ArcGIS.JTXUI
 
 		public void OnClick()
 		{
-			IGxObject pGxOb =  m_pGxCatalog.SelectedObject;
-			GxJTXServer pGxWSvr = (GxJTXServer)pGxOb;
+			GxJTXServer pGxWSvr = (GxJTXServer)m_pGxCatalog.SelectedObject;
 
 
             if (pGxWSvr.Children == null || pGxWSvr.HasChildren == false)
@@ -97,8 +96,7 @@ namespace ESRI.ArcGIS.JTXUI
 		{
 			get
 			{
-				IGxObject pGxOb =  m_pGxCatalog.SelectedObject;
-				GxJTXServer pGxWSvr = (GxJTXServer)pGxOb;
+				GxJTXServer pGxWSvr = (GxJTXServer)m_pGxCatalog.SelectedObject;
 				return !pGxWSvr.HasChildren;
 			}
 		}

@@ -198,13 +198,12 @@ namespace ESRI.ArcGIS.JTXUI
 			try
 			{
 				GxAddJTXServerObject pGxSONew = new GxAddJTXServerObject();
-				IGxObject pGxNew = pGxSONew;
-				pGxNew.Attach(this, m_pCatalog);
+				pGxSONew.Attach(this, m_pCatalog);
 				if (m_pChildren == null)
 				{
 					m_pChildren = new GxObjectArray();
 				}
-				m_pChildren.Insert(0, pGxNew);
+				m_pChildren.Insert(0, pGxSONew);
 				
 				ESRI.ArcGIS.Server.IServerObjectAdmin pSAdmin;
 				ESRI.ArcGIS.Server.IEnumServerObjectConfiguration pEnumSOConfig;
@@ -220,12 +219,10 @@ namespace ESRI.ArcGIS.JTXUI
 					if (pSOConfig.TypeName.ToUpper() == Resources.SOType.ToUpper())
 					{
 						GxJTXServerObject pGxSOConfig = new GxJTXServerObject();
-						string nSOName = pSOConfig.Name;
 						pGxSOConfig.SetConnection(pGISServerConnection);
-						pGxSOConfig.SetName(nSOName);
-						IGxObject pGxChild = pGxSOConfig;
-						pGxChild.Attach(this, m_pCatalog);
-						m_pChildren.Insert(-1, pGxChild);
+						pGxSOConfig.SetName(pSOConfig.Name);
+						pGxSOConfig.Attach(this, m_pCatalog);
+						m_pChildren.Insert(-1, pGxSOConfig);
 					}
 					pSOConfig = pEnumSOConfig.Next();
 				}
@@ -301,8 +298,7 @@ namespace ESRI.ArcGIS.JTXUI
 
 		public void Delete()
 		{
-			string strClientServerFolder = "";
-			strClientServerFolder = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + @"\ESRI\Desktop10.1\ArcCatalog";
+			string strClientServerFolder = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + @"\ESRI\Desktop10.1\ArcCatalog";
 			System.IO.File.Delete(strClientServerFolder + "\\" + this.m_strName + ".jts");
 			IGxObjectContainer oCon = (IGxObjectContainer)m_pParent;
 			oCon.DeleteChild(this);

@@ -330,11 +330,9 @@ namespace ESRI.ArcGIS.JTXUI
 					pSAdmin.AddConfiguration(pOutSOConfig);
 
 					GxJTXServerObject pGxSOConfig = new GxJTXServerObject();
-					string nSOName = pOutSOConfig.Name;
 					pGxSOConfig.SetConnection(pGxSD.pGISServerConnection);
-					pGxSOConfig.SetName(nSOName);
-					IGxObject pGxChild = pGxSOConfig;
-					pGxChild.Attach(pGxSD, m_pCatalog);
+					pGxSOConfig.SetName(pOutSOConfig.Name);
+					pGxSOConfig.Attach(pGxSD, m_pCatalog);
 					pSAdmin.StartConfiguration(pOutSOConfig.Name, pOutSOConfig.TypeName);
 					pGxSD.Refresh();
 					ESRI.ArcGIS.Server.esriStartedState pSVStatus = pSAdmin.GetConfigurationStatus(pOutSOConfig.Name, Resources.SOType.ToUpper()).Status;
