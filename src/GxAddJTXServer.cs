@@ -214,21 +214,21 @@ namespace ESRI.ArcGIS.JTXUI
 					try
 					{
 
-						bool allReadyExist = false;
+						bool alreadyExists = false;
 						//check whether there has already a connnection with this server
 						string fileSaveRoot = System.Environment.GetFolderPath(System.Environment.SpecialFolder.ApplicationData) + "\\ESRI\\Desktop10.1\\ArcCatalog";
-						string strPath = "";
-						System.IO.DirectoryInfo TempFolder = new DirectoryInfo(fileSaveRoot);
-						FileInfo[] NameFile = TempFolder.GetFiles("*.jts");
-						foreach (FileInfo file in NameFile)
+						string strName = "";
+						System.IO.DirectoryInfo profileFolder = new DirectoryInfo(fileSaveRoot);
+						FileInfo[] jtsFiles = profileFolder.GetFiles("*.jts");
+						foreach (FileInfo file in jtsFiles)
 						{
-							strPath = file.Name.Substring(0, file.Name.Length - file.Extension.Length);
-							if (strPath == name)
+							strName = file.Name.Substring(0, file.Name.Length - file.Extension.Length);
+							if (strName == name)
 							{
-								allReadyExist = true;
+								alreadyExists = true;
 							}
 						}
-						if (allReadyExist)
+						if (alreadyExists)
 						{
 							MessageBox.Show(string.Format(Properties.Resources.AlreadyConnected, name));
 						}

@@ -17,8 +17,8 @@ namespace ESRI.ArcGIS.JTXUI
 
 		public void OnClick()
 		{
-			GxJTXServer pGxWSvr = (GxJTXServer)m_pGxCatalog.SelectedObject;
-			MessageBox.Show("Name: " + pGxWSvr.Name + "\nServer: " + pGxWSvr.ServerName, Properties.Resources.ServerContextMenuProperties);
+			GxJTXServer pGxJTXServer = (GxJTXServer)m_pGxCatalog.SelectedObject;
+			MessageBox.Show("Name: " + pGxJTXServer.Name + "\nServer: " + pGxJTXServer.ServerName, Properties.Resources.ServerContextMenuProperties);
 		}
 
 		public string Message

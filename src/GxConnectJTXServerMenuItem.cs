@@ -17,12 +17,12 @@ namespace ESRI.ArcGIS.JTXUI
 
 		public void OnClick()
 		{
-			GxJTXServer pGxWSvr = (GxJTXServer)m_pGxCatalog.SelectedObject;
+			GxJTXServer pGxJTXServer = (GxJTXServer)m_pGxCatalog.SelectedObject;
 
 
-            if (pGxWSvr.Children == null || pGxWSvr.HasChildren == false)
+            if (pGxJTXServer.Children == null || pGxJTXServer.HasChildren == false)
             {
-                pGxWSvr.Invoke(0);
+                pGxJTXServer.Invoke(0);
             }
 		}
 
@@ -96,8 +96,8 @@ namespace ESRI.ArcGIS.JTXUI
 		{
 			get
 			{
-				GxJTXServer pGxWSvr = (GxJTXServer)m_pGxCatalog.SelectedObject;
-				return !pGxWSvr.HasChildren;
+				GxJTXServer pGxJTXServer = (GxJTXServer)m_pGxCatalog.SelectedObject;
+				return !pGxJTXServer.HasChildren;
 			}
 		}
 

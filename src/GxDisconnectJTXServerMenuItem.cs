@@ -17,8 +17,8 @@ namespace ESRI.ArcGIS.JTXUI
 
 		public void OnClick()
 		{
-			GxJTXServer pGxWSvr = (GxJTXServer)m_pGxCatalog.SelectedObject;
-			pGxWSvr.Disconnect();
+			GxJTXServer pGxJTXServer = (GxJTXServer)m_pGxCatalog.SelectedObject;
+			pGxJTXServer.Disconnect();
 		}
 
 		public string Message

@@ -165,10 +165,10 @@ namespace ESRI.ArcGIS.JTXUI
 		#region IGxObjectWizard Members
 		public void Invoke(int hParentWnd)
 		{
-			ESRI.ArcGIS.Framework.IApplication m_application = new ESRI.ArcGIS.Framework.AppRefClass();
+			ESRI.ArcGIS.Framework.IApplication app = new ESRI.ArcGIS.Framework.AppRefClass();
 			IExtensionConfig ext = null;
-			if (m_application != null)
-				ext = m_application.FindExtensionByName(ESRI.ArcGIS.JTXUI.Properties.Resources.ExtensionName) as IExtensionConfig;
+			if (app != null)
+				ext = app.FindExtensionByName(ESRI.ArcGIS.JTXUI.Properties.Resources.ExtensionName) as IExtensionConfig;
 			if (ext != null)
 			{
 				if (ext.State != ESRI.ArcGIS.esriSystem.esriExtensionState.esriESEnabled)

@@ -303,8 +303,8 @@ namespace ESRI.ArcGIS.JTXUI
 			AddServerObjectsWizard pAddSO = new AddServerObjectsWizard();
 			ESRI.ArcGIS.Server.IServerObjectConfiguration pSOConfig;
 			ESRI.ArcGIS.Server.IServerObjectConfiguration pOutSOConfig;
-			GxJTXServer pGxSD = (GxJTXServer)m_pParent;
-			ESRI.ArcGIS.Server.IEnumServerObjectTypeInfo pEnumTypeInfo = pGxSD.pGISServerConnection.ServerObjectManager.GetTypeInfos();
+			GxJTXServer pGxJTXServer = (GxJTXServer)m_pParent;
+			ESRI.ArcGIS.Server.IEnumServerObjectTypeInfo pEnumTypeInfo = pGxJTXServer.pGISServerConnection.ServerObjectManager.GetTypeInfos();
 			pEnumTypeInfo.Reset();
 			ESRI.ArcGIS.Server.IServerObjectTypeInfo pTypeInfo;
 			bool boolTypeFind = false;
@@ -321,20 +321,20 @@ namespace ESRI.ArcGIS.JTXUI
 				return;
 			}
 			ESRI.ArcGIS.Server.IServerObjectAdmin pSAdmin;
-			pSAdmin = pGxSD.pGISServerConnection.ServerObjectAdmin;
+			pSAdmin = pGxJTXServer.pGISServerConnection.ServerObjectAdmin;
 			pSOConfig = pSAdmin.CreateConfiguration();
-			if (pAddSO.AddObject(pGxSD.pGISServerConnection, pSOConfig, out pOutSOConfig))
+			if (pAddSO.AddObject(pGxJTXServer.pGISServerConnection, pSOConfig, out pOutSOConfig))
 			{
 				try
 				{
 					pSAdmin.AddConfiguration(pOutSOConfig);
 
 					GxJTXServerObject pGxSOConfig = new GxJTXServerObject();
-					pGxSOConfig.SetConnection(pGxSD.pGISServerConnection);
+					pGxSOConfig.SetConnection(pGxJTXServer.pGISServerConnection);
 					pGxSOConfig.SetName(pOutSOConfig.Name);
-					pGxSOConfig.Attach(pGxSD, m_pCatalog);
+					pGxSOConfig.Attach(pGxJTXServer, m_pCatalog);
 					pSAdmin.StartConfiguration(pOutSOConfig.Name, pOutSOConfig.TypeName);
-					pGxSD.Refresh();
+					pGxJTXServer.Refresh();
 					ESRI.ArcGIS.Server.esriStartedState pSVStatus = pSAdmin.GetConfigurationStatus(pOutSOConfig.Name, Resources.SOType.ToUpper()).Status;
 				}
 				catch(Exception ex)
